@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AccelerometerInput : MonoBehaviour
+{
+	public void Main()
+	{
+	}
+}
