@@ -27,6 +27,10 @@ public class GamePlay : MonoBehaviour
 	
 	public static int theGameType;
 	
+	public const int gmNormal = 0;
+	
+	public const int gmNetworkNormal = 2;
+	
 	public static bool myTurn;
 	
 	public float distanceBetweenStartBalls = 1.5f;
@@ -437,6 +441,7 @@ public class GamePlay : MonoBehaviour
 	public virtual IEnumerator fireAIShot()
 	{
 		float hitStrength = this.calculateHitStrength();
+		this.currentBall.transform.eulerAngles = new Vector3(0f, this.transform.eulerAngles.y, 0f);
 		yield return new WaitForSeconds(1f);
 		this.StartCoroutine_Auto(this.firePlayerShot(hitStrength.ToString()));
 	}

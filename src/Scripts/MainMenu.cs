@@ -131,6 +131,7 @@ public class MainMenu : MonoBehaviour
 	public Texture2D guiGameCenterPlayButtonHighlighted;	
 	
 	public static int gameState = 0;
+	public static class State { public const int maingMenu = 0; }
 	public int gameSubState;
 	
 	public Texture2D highlighted;
