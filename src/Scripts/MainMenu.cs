@@ -1091,6 +1091,10 @@ public class MainMenu : MonoBehaviour
 		yellowName = string.Empty;
 		blackName = string.Empty;
 		redName = string.Empty;
+		blueNameShort = string.Empty;
+		yellowNameShort = string.Empty;
+		blackNameShort = string.Empty;
+		redNameShort = string.Empty;
 	}
 	
 	public virtual void  loadTutorialLevel (){
