@@ -131,7 +131,7 @@ public static class Levels
 		}
 	}
 
-	// The course: targets 0-6 are wickets out toward +z, 7 the turning stake, 8-14 wickets back toward -z in the
+	// The course, at the height of the balls' centres: targets 0-6 are wickets out toward +z, 7 the turning stake, 8-14 wickets back toward -z in the
 	// lane beside them, 15 the end stake. A wicket is run through its "Front" trigger, then its "Back" one.
 	private static void Course()
 	{
@@ -145,13 +145,13 @@ public static class Levels
 			if (i == 7 || i == 15)
 			{
 				target = new GameObject(back ? "EndStake" : "TurningStake");
-				target.transform.position = back ? new Vector3(-0.95f, 0.5f, -1f) : new Vector3(0f, 0.5f, 31f);
+				target.transform.position = back ? new Vector3(-0.95f, 0.25f, -1f) : new Vector3(0f, 0.25f, 31f);
 				target.AddComponent<BoxCollider>().size = new Vector3(0.4f, 1f, 0.4f);
 			}
 			else
 			{
 				target = new GameObject("Wicket " + (back ? i : i + 1));
-				target.transform.position = new Vector3(back ? -0.95f : 0.95f, 0.5f, 3f + 4f * (back ? 14 - i : i));
+				target.transform.position = new Vector3(back ? -0.95f : 0.95f, 0.25f, 3f + 4f * (back ? 14 - i : i));
 				Trigger(target, "Front", back ? 0.25f : -0.25f);
 				Trigger(target, "Back", back ? -0.25f : 0.25f);
 			}
@@ -164,7 +164,8 @@ public static class Levels
 		new GameObject("Balls").AddComponent<Balls>();
 		GameObject controller = new GameObject("CamController");
 		GamePlay gamePlay = controller.AddComponent<GamePlay>();
-		controller.AddComponent<SmoothFollow>();
+		// The controller stays at the balls' height (GamePlay places balls at its position); its child camera is above.
+		controller.AddComponent<SmoothFollow>().height = 0f;
 		GameObject camera = new GameObject("Main Camera");
 		camera.AddComponent<Camera>();
 		camera.transform.position = new Vector3(0f, 1.5f, -2.5f);

@@ -132,7 +132,7 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> Behaviours(GameObject gameObject)
 		{
 			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-			foreach (GameObject o in gameObject != null ? new List<GameObject> { gameObject } : scene.FindAll(s => s.active))
+			foreach (GameObject o in !ReferenceEquals(gameObject, null) ? new List<GameObject> { gameObject } : scene.FindAll(s => s.active))
 			{
 				foreach (Component component in o.components)
 				{
@@ -272,7 +272,10 @@ namespace UnityEngine
 			if (a.isTrigger || b.isTrigger)
 			{
 				a.gameObject.SendMessage("OnTriggerEnter", b);
-				b.gameObject.SendMessage("OnTriggerEnter", a);
+				if (b)
+				{
+					b.gameObject.SendMessage("OnTriggerEnter", a);
+				}
 				return;
 			}
 			Rigidbody first = a.rigidbody;
@@ -292,7 +295,10 @@ namespace UnityEngine
 				second.velocity = velocity;
 			}
 			a.gameObject.SendMessage("OnCollisionEnter", new Collision(b.gameObject));
-			b.gameObject.SendMessage("OnCollisionEnter", new Collision(a.gameObject));
+			if (b)
+			{
+				b.gameObject.SendMessage("OnCollisionEnter", new Collision(a.gameObject));
+			}
 		}
 
 		private static void Stop(Rigidbody body, Dictionary<Rigidbody, Vector3> before)
