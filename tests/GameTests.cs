@@ -20,6 +20,7 @@ public class SetUpTests
 		Assert.Equal(Wickets.allWickets[0].transform.position.z, marker.z);
 		Assert.Equal(Wickets.allWickets[0].transform.position.x, marker.x);
 		Assert.Contains("Red: 16", Host.Describe());
+		Assert.Empty(GameCenterBinding.sent);
 	}
 
 	[Fact]
@@ -95,13 +96,6 @@ public class CourseTests
 		return Play.Game(false, balls);
 	}
 
-	// Puts a ball on the lawn facing the way given (degrees about y, 0 is +z).
-	private static void Place(Ball ball, float x, float z, float heading)
-	{
-		ball.transform.position = new Vector3(x, 0.25f, z);
-		ball.transform.eulerAngles = new Vector3(0f, heading, 0f);
-	}
-
 	[Fact]
 	public void ARunWicketMovesTheBallOnWithABonusStrokeAndTheTurnPassesWhenNoneIsLeft()
 	{
@@ -115,7 +109,7 @@ public class CourseTests
 		Assert.Equal("[GamePlay_Backyard] Blue: 15 | Red: 16", Host.Describe());
 		Ball red = Balls.allBalls[1];
 		red.numberOfHits = 1;
-		Place(red, 3f, 9f, 0f);
+		Play.Place(red, 3f, 9f, 0f);
 		Play.Shoot(5);
 		Play.Do("frames 150");
 		Assert.Equal("[GamePlay_Backyard] Blue: 15 | Red: 16 | Red's turn", Host.Describe());
@@ -137,8 +131,8 @@ public class CourseTests
 		Assert.Equal(0, blue.currentWicketIndex);
 		Assert.Equal(1, game.playerTurnIndex);
 		Ball red = game.currentBall;
-		Place(blue, 5f, -5f, 0f);
-		Place(red, 0.95f, 5f, 180f);
+		Play.Place(blue, 5f, -5f, 0f);
+		Play.Place(red, 0.95f, 5f, 180f);
 		Play.Shoot(25);
 		Play.Do("frames 250");
 		Assert.Equal(0, red.currentWicketIndex);
@@ -151,14 +145,14 @@ public class CourseTests
 		GamePlay game = TwoBalls();
 		Ball blue = game.currentBall;
 		blue.currentWicketIndex = 7;
-		Place(blue, 0f, 28f, 0f);
+		Play.Place(blue, 0f, 28f, 0f);
 		Play.Shoot(20);
 		Play.Do("frames 250");
 		Assert.Equal(8, blue.currentWicketIndex);
 		Assert.Equal(1, game.bonusStrokes);
 		Assert.Equal(new Vector3(-0.95f, 0.25f, 30f), blue.transform.position);
 		blue.currentWicketIndex = 15;
-		Place(blue, -0.95f, 2f, 180f);
+		Play.Place(blue, -0.95f, 2f, 180f);
 		Play.Shoot(20);
 		Play.Do("frames 250");
 		Assert.Equal(16, blue.currentWicketIndex);
@@ -171,7 +165,7 @@ public class CourseTests
 		GamePlay game = TwoBalls();
 		Ball blue = game.currentBall;
 		Ball red = Balls.allBalls[1];
-		Place(red, 0.95f, 0f, 0f);
+		Play.Place(red, 0.95f, 0f, 0f);
 		Play.Shoot(20);
 		Play.Do("frames 250");
 		Assert.True(game.lastBallHit == red.gameObject);
@@ -186,7 +180,7 @@ public class CourseTests
 		Assert.Equal(bluePosition, blue.transform.position);
 		Assert.True(Vector3.Distance(redPosition, red.transform.position) > 1f);
 		game = TwoBalls();
-		Place(Balls.allBalls[1], 0.95f, 0f, 0f);
+		Play.Place(Balls.allBalls[1], 0.95f, 0f, 0f);
 		Play.Shoot(20);
 		Play.Do("frames 250", "tap roquetNoButton", "frames 15");
 		Assert.Equal(0, game.playerTurnIndex);
@@ -199,7 +193,7 @@ public class CourseTests
 	public void NeverMoreThanTwoBonusStrokesInHand()
 	{
 		GamePlay game = TwoBalls();
-		Place(Balls.allBalls[1], 0.95f, 4.5f, 0f);
+		Play.Place(Balls.allBalls[1], 0.95f, 4.5f, 0f);
 		Play.Shoot(40);
 		Play.Do("frames 150");
 		Assert.Equal(1, game.currentBall.currentWicketIndex);
@@ -211,7 +205,7 @@ public class CourseTests
 	{
 		GamePlay game = TwoBalls();
 		Ball blue = game.currentBall;
-		Place(blue, 19f, 0f, 90f);
+		Play.Place(blue, 19f, 0f, 90f);
 		Play.Shoot(20);
 		Play.Do("frames 20");
 		Assert.True((GameObject)game.boundaryHitBalls[0] == blue.gameObject);

@@ -22,6 +22,7 @@ public class MainMenuTests
 	public void ButtonsOpenTheirScreensAndSinglePlayerClearsTheBalls()
 	{
 		Play.Boot();
+		Assert.Null(Host.Button("guiNetworkButton"));
 		MainMenu.blueOn = true;
 		Play.Do("tap guiSinglePlayerButton");
 		Assert.Equal("Menu_iPhone_Difficulty", Application.loadedLevelName);

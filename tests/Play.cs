@@ -76,4 +76,11 @@ public static class Play
 	{
 		Do("drag 432 160 432 " + (160 - pull));
 	}
+
+	// Puts a ball on the lawn facing the way given (degrees about y, 0 is +z).
+	public static void Place(Ball ball, float x, float z, float heading)
+	{
+		ball.transform.position = new Vector3(x, 0.25f, z);
+		ball.transform.eulerAngles = new Vector3(0f, heading, 0f);
+	}
 }
