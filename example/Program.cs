@@ -122,10 +122,11 @@ public static class Host
 				break;
 			case "peer":
 				// The object's name may hold spaces ("GUI Scripts"); the method and its argument do not.
-				GameObject receiver = GameObject.Find(string.Join(" ", words, 1, words.Length - 3));
+				string name = string.Join(" ", words, 1, words.Length - 3);
+				GameObject receiver = GameObject.Find(name);
 				if (receiver == null)
 				{
-					return "no object " + string.Join(" ", words, 1, words.Length - 3);
+					return "no object " + name;
 				}
 				receiver.SendMessage(words[words.Length - 2], words[words.Length - 1]);
 				break;

@@ -324,12 +324,11 @@ namespace UnityEngine
 				return false;
 			}
 			Vector3 centre = sphere.transform.position;
-			Vector3 nearest = centre;
 			if (b is BoxCollider)
 			{
 				Vector3 half = ((BoxCollider)b).size * 0.5f;
 				Vector3 box = b.transform.position;
-				nearest = new Vector3(Clamp(centre.x, box.x - half.x, box.x + half.x), Clamp(centre.y, box.y - half.y, box.y + half.y), Clamp(centre.z, box.z - half.z, box.z + half.z));
+				Vector3 nearest = new Vector3(Clamp(centre.x, box.x - half.x, box.x + half.x), Clamp(centre.y, box.y - half.y, box.y + half.y), Clamp(centre.z, box.z - half.z, box.z + half.z));
 				return Vector3.Distance(centre, nearest) < sphere.radius;
 			}
 			return Vector3.Distance(centre, b.transform.position) < sphere.radius + ((SphereCollider)b).radius;

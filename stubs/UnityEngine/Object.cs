@@ -61,7 +61,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			GameObject gameObject = obj as GameObject;
-			if (gameObject != null)
+			if (!ReferenceEquals(gameObject, null))
 			{
 				foreach (Transform child in gameObject.transform.children.ToArray())
 				{
@@ -71,6 +71,7 @@ namespace UnityEngine
 				{
 					component.destroyed = true;
 				}
+				gameObject.transform.destroyed = true;
 				if (gameObject.transform.parentTransform != null)
 				{
 					gameObject.transform.parentTransform.children.Remove(gameObject.transform);
