@@ -65,6 +65,21 @@ public class NetworkTests
 		Play.Do(sync);
 		Assert.Equal(blue, Balls.allBalls[0].transform.position);
 	}
+
+	[Fact]
+	public void PausingWhileTheBallsRollOrTheRoquetMenuIsUpResumesWhereItWas()
+	{
+		Play.Boot(gameCenter: true);
+		Play.Do("tap guiNetworkButton", "tap guiGameCenterPlayButton", "frames 310");
+		Play.Place(Balls.allBalls[1], 0.95f, 0f, 0f);
+		Play.Shoot(20);
+		Play.Do("tap pauseButton", "frames 15", "tap resumeButton", "frames 250");
+		Assert.Contains("Roquet! Take a croquet shot?", Host.Describe());
+		Play.Do("tap pauseButton", "frames 15", "tap resumeButton", "frames 15");
+		Assert.Contains("Roquet! Take a croquet shot?", Host.Describe());
+		Play.Do("tap roquetYesButton", "frames 15");
+		Assert.Contains("peer GUI Scripts buttonPushed roquetYes", GameCenterBinding.sent);
+	}
 }
 
 public class MusicCameraAndScreenTests

@@ -80,6 +80,7 @@ public class GamePlayGUI : MonoBehaviour
 	public static bool alreadyAdded = false;
 	
 	int nextTurnInd;
+	private int stateBeforePause;
 	private bool okToProceed;
 	public static bool takeRoquet = false;
 	
@@ -321,6 +322,10 @@ public class GamePlayGUI : MonoBehaviour
 				pauseButton.texture = pauseButtonHighlighted;
 				yield return new WaitForSeconds(buttonHighlightLength);
 				pauseButton.texture = tempTexture;
+				if (gameState != gmStatePaused)
+				{
+					stateBeforePause = gameState;
+				}
 				gameState = gmStatePaused;
 				
 
@@ -408,8 +413,13 @@ public class GamePlayGUI : MonoBehaviour
 			resumeButton.texture = resumeButtonHighlighted;
 			yield return new WaitForSeconds(buttonHighlightLength);
 			resumeButton.texture = tempTexture;
-			gameState = gmStateStarted;
+			// the roquet menu and the victory board that the pause hid come back with their state
+			gameState = (stateBeforePause == gmStateRoquetMenu) ? gmStateCroquet : stateBeforePause;
 			hideAllHUDs();
+			if (gameState == gmStateOver)
+			{
+				hudVictory.SetActiveRecursively(true);
+			}
 			
 		} else if (whichButton == "turnOK")
 		{
