@@ -64,6 +64,9 @@ public class NetworkTests
 		Assert.NotEqual(blue, Balls.allBalls[0].transform.position);
 		Play.Do(sync);
 		Assert.Equal(blue, Balls.allBalls[0].transform.position);
+		Play.Boot(model: "iPad", gameCenter: true);
+		Play.Do("tap guiNetworkButton");
+		Assert.Equal("Menu_iPad_Network", Application.loadedLevelName);
 	}
 
 	[Fact]

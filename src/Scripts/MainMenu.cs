@@ -986,6 +986,7 @@ public class MainMenu : MonoBehaviour
 					break;
 				
 				case 3:
+				case 10:
 					Application.LoadLevel("Menu_iPad_Network");
 					break;
 
