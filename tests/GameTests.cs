@@ -225,6 +225,16 @@ public class PoisonTests
 		return Play.Game(false, balls);
 	}
 
+	// Once the board is gone the ball in play shoots, and its turn ends as usual.
+	private static void NextShotPassesTheTurn(GamePlay game)
+	{
+		Play.Do("frames 100");
+		Play.Place(game.currentBall, 5f, 0f, 90f);
+		Play.Shoot(20);
+		Play.Do("frames 300");
+		Assert.Equal(1, game.playerTurnIndex);
+	}
+
 	[Fact]
 	public void ABallWithOnlyTheEndStakeLeftTurnsPoisonAndPutsOutTheBallItHits()
 	{
@@ -247,6 +257,7 @@ public class PoisonTests
 		Assert.Equal(2f, Host.Button("redBall").transform.position.x);
 		Assert.Equal(redIcon.x, Host.Button("blackBall").transform.position.x);
 		Assert.Equal(0, game.playerTurnIndex);
+		NextShotPassesTheTurn(game);
 	}
 
 	[Fact]
@@ -261,6 +272,7 @@ public class PoisonTests
 		Assert.True(black == null);
 		Assert.Equal(2, Balls.allBalls.Length);
 		Assert.Contains("Killed Poisoned   ball.", Host.Describe());
+		NextShotPassesTheTurn(game);
 	}
 
 	[Fact]

@@ -692,6 +692,7 @@ public class GamePlayGUI : MonoBehaviour
 	
 	public virtual IEnumerator dispPlayerPoisioned()
 	{
+		gameState = gmStateTurnBoard;
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			if (GameCenterBinding.isGameCenterAvailable() && GamePlay.myTurn)
@@ -722,6 +723,7 @@ public class GamePlayGUI : MonoBehaviour
 	
 	public virtual IEnumerator dispPoisonKilled()
 	{
+		gameState = gmStateTurnBoard;
 		if (Balls.allBalls.Length == 1) 
 		{
 			displayVictoryMenu();
@@ -746,6 +748,7 @@ public class GamePlayGUI : MonoBehaviour
 	{
 		if (Balls.allBalls.Length == 1)
 		{
+			gameState = gmStateTurnBoard;
 			hudTurn.SetActiveRecursively(true);
 			messageLabel.text = "Passed Through \n Wicket";
 		
