@@ -45,6 +45,7 @@ public class NetworkTests
 	public void MatchmakingStartsBlueAgainstRedAndSyncBallsPutsTheBallsWhereItSays()
 	{
 		Play.Boot(gameCenter: true);
+		GameCenterBinding.localPlayerId = "G:20000000001";
 		Play.Do("tap guiNetworkButton");
 		Assert.Equal("Menu_iPhone_GameCenter", Application.loadedLevelName);
 		Play.Do("tap guiGameCenterPlayButton", "frames 310");

@@ -1242,7 +1242,8 @@ public class MainMenu : MonoBehaviour
 				dataNumericalOnly += current;
 			}
 		}
-		int myIdConverted = int.Parse(dataNumericalOnly);
+		System.Numerics.BigInteger myIdConverted;
+		System.Numerics.BigInteger.TryParse(dataNumericalOnly, out myIdConverted);
 		
 		Debug.Log("mine converted: " + myIdConverted);
 	
@@ -1252,7 +1253,8 @@ public class MainMenu : MonoBehaviour
 				dataNumericalOnly2 += current2;
 			}
 		}
-		int theirIdConverted = int.Parse(dataNumericalOnly2);
+		System.Numerics.BigInteger theirIdConverted;
+		System.Numerics.BigInteger.TryParse(dataNumericalOnly2, out theirIdConverted);
 		
 		Debug.Log("theirs converted: " + theirIdConverted);
 		
