@@ -839,6 +839,7 @@ public class MainMenu : MonoBehaviour
 							}
 							break;
 					}
+					aIPhoneKeyboard = null;
 				}
 			}
 		}
