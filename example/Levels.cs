@@ -164,8 +164,11 @@ public static class Levels
 		new GameObject("Balls").AddComponent<Balls>();
 		GameObject controller = new GameObject("CamController");
 		GamePlay gamePlay = controller.AddComponent<GamePlay>();
-		// The controller stays at the balls' height (GamePlay places balls at its position); its child camera is above.
-		controller.AddComponent<SmoothFollow>().height = 0f;
+		// The controller stays at the balls' height (GamePlay places balls at its position), 1.5 behind the ball it
+		// follows; its child camera is above.
+		SmoothFollow follow = controller.AddComponent<SmoothFollow>();
+		follow.height = 0f;
+		follow.distance = 1.5f;
 		GameObject camera = new GameObject("Main Camera");
 		camera.AddComponent<Camera>();
 		camera.transform.position = new Vector3(0f, 1.5f, -2.5f);

@@ -36,7 +36,6 @@ public class SmoothFollow : MonoBehaviour
 		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * deltaTime);
 		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * deltaTime);
 		Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
-		distance = 1.5f;
 		Vector3 position = target.position - currentRotation * Vector3.forward * distance;
 		position.y = currentHeight;
 		transform.position = position;
