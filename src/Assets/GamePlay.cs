@@ -167,7 +167,7 @@ public class GamePlay : MonoBehaviour
 	
 	public virtual void randomizeComputer()
 	{
-		GamePlay.computerIndex = UnityEngine.Random.Range(0, 3);
+		GamePlay.computerIndex = UnityEngine.Random.Range(0, 4);
 		if (GamePlay.computerIndex == GamePlay.playerIndex)
 		{
 			this.randomizeComputer();

@@ -1160,7 +1160,7 @@ public class MainMenu : MonoBehaviour
 		GamePlay.playerIndex = selectedPlayerIndex;
 		
 		int minimum = 0;
-		int maximum = 3;
+		int maximum = 4;
 		int randomChosenOpponent = UnityEngine.Random.Range(minimum, maximum);
 		if ( randomChosenOpponent == selectedPlayerIndex ) {
 			SetupSinglePlayer();
