@@ -462,7 +462,7 @@ public class GamePlay : MonoBehaviour
 			{
 				Ball ball = Balls.allBalls[num2];
 				float num3 = Vector3.Distance(ball.transform.position, this.transform.position);
-				if (!(num3 >= num) && ball != this.lastBallHit && ball != this.currentBall && this.curBallScript.numberOfHits >= 1)
+				if (!(num3 >= num) && ball.gameObject != this.lastBallHit && ball != this.currentBall && this.curBallScript.numberOfHits >= 1)
 				{
 					num = num3;
 					this.currentTarget = ball.transform;
