@@ -615,6 +615,7 @@ public class GamePlay : MonoBehaviour
 				gameObject2.transform.Translate(0f, 0f, -1.5f - this.distanceToTarget);
 				i = 99;
 				this.collisionPoint = gameObject2.transform.position;
+				UnityEngine.Object.Destroy(gameObject2);
 			}
 		}
 		this.transform.position = this.collisionPoint;
