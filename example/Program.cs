@@ -53,6 +53,8 @@ public static class Program
 
 public static class Host
 {
+	private const string Usage = "commands: tap NAME, drag X1 Y1 X2 Y2, type TEXT, frames N, orient left|right, peer OBJECT METHOD ARG";
+
 	// The device; with Game Center there is a second player for its matchmaker to find.
 	public static void Boot(RuntimePlatform platform, int width, int height, string model, bool gameCenter)
 	{
@@ -100,8 +102,13 @@ public static class Host
 				Press(TouchPhase.Ended, centre);
 				return null;
 			case "drag":
-				Vector2 from = new Vector2(float.Parse(words[1]), float.Parse(words[2]));
-				Vector2 to = new Vector2(float.Parse(words[3]), float.Parse(words[4]));
+				float x1, y1, x2, y2;
+				if (words.Length != 5 || !float.TryParse(words[1], out x1) || !float.TryParse(words[2], out y1) || !float.TryParse(words[3], out x2) || !float.TryParse(words[4], out y2))
+				{
+					return Usage;
+				}
+				Vector2 from = new Vector2(x1, y1);
+				Vector2 to = new Vector2(x2, y2);
 				Press(TouchPhase.Began, from);
 				Press(TouchPhase.Moved, to);
 				Press(TouchPhase.Ended, to);
@@ -115,13 +122,22 @@ public static class Host
 				iPhoneKeyboard.current.done = true;
 				break;
 			case "frames":
-				Frames(int.Parse(rest));
+				int count;
+				if (!int.TryParse(rest, out count))
+				{
+					return Usage;
+				}
+				Frames(count);
 				return null;
 			case "orient":
 				Input.deviceOrientation = rest == "left" ? DeviceOrientation.LandscapeLeft : DeviceOrientation.LandscapeRight;
 				break;
 			case "peer":
 				// The object's name may hold spaces ("GUI Scripts"); the method and its argument do not.
+				if (words.Length < 4)
+				{
+					return Usage;
+				}
 				string name = string.Join(" ", words, 1, words.Length - 3);
 				GameObject receiver = GameObject.Find(name);
 				if (receiver == null)
@@ -131,7 +147,7 @@ public static class Host
 				receiver.SendMessage(words[words.Length - 2], words[words.Length - 1]);
 				break;
 			default:
-				return "commands: tap NAME, drag X1 Y1 X2 Y2, type TEXT, frames N, orient left|right, peer OBJECT METHOD ARG";
+				return Usage;
 		}
 		Frames(1);
 		return null;
