@@ -137,20 +137,19 @@ public class GamePlay : MonoBehaviour
 		UnityEngine.Debug.Log("IN: setupGame AAA");
 		Wickets.populateWickets();
 		UnityEngine.Debug.Log(RuntimeServices.op_Addition("IN: setupGame. wickets = ", Wickets.allWickets.Length));
-		int a = GamePlay.theGameType;
-		if (a == 0)
+		if (GamePlay.theGameType == GamePlay.gmNormal)
 		{
 			this.setupSinglePlayerGame();
 		}
 		else
 		{
-			if (a == 1)
+			if (GamePlay.theGameType == 1)
 			{
 				this.setupMultiPlayerGame();
 			}
 			else
 			{
-				if (a == 2)
+				if (GamePlay.theGameType == GamePlay.gmNetworkNormal)
 				{
 					this.setupNetworkGame();
 				}
@@ -183,14 +182,14 @@ public class GamePlay : MonoBehaviour
 		}
 		if (GamePlay.computerIndex > GamePlay.playerIndex)
 		{
-			this.createNewBall((int)GamePlay.playerIndex);
-			this.createNewBall((int)GamePlay.computerIndex);
+			this.createNewBall(GamePlay.playerIndex);
+			this.createNewBall(GamePlay.computerIndex);
 			GamePlay.myTurn = true;
 		}
 		else
 		{
-			this.createNewBall((int)GamePlay.computerIndex);
-			this.createNewBall((int)GamePlay.playerIndex);
+			this.createNewBall(GamePlay.computerIndex);
+			this.createNewBall(GamePlay.playerIndex);
 			GamePlay.myTurn = false;
 		}
 		if (GamePlay.playerIndex == 0 || GamePlay.computerIndex == 0)
@@ -231,7 +230,7 @@ public class GamePlay : MonoBehaviour
 		this.resetAllKinematics();
 		this.firstTurn = true;
 		this.getCurrentTarget();
-		if (!GamePlay.myTurn && GamePlay.theGameType == 0)
+		if (!GamePlay.myTurn && GamePlay.theGameType == GamePlay.gmNormal)
 		{
 			this.updatePosition();
 			this.AITurn();
@@ -246,19 +245,19 @@ public class GamePlay : MonoBehaviour
 		}
 		if (MainMenu.blueOn)
 		{
-			this.createNewBall((int)0);
+			this.createNewBall(0);
 		}
 		if (MainMenu.redOn)
 		{
-			this.createNewBall((int)1);
+			this.createNewBall(1);
 		}
 		if (MainMenu.blackOn)
 		{
-			this.createNewBall((int)2);
+			this.createNewBall(2);
 		}
 		if (MainMenu.yellowOn)
 		{
-			this.createNewBall((int)3);
+			this.createNewBall(3);
 		}
 		Balls.convertToBuiltInArray();
 		this.getCurrentBall(0);
@@ -276,11 +275,9 @@ public class GamePlay : MonoBehaviour
 		{
 			GameCenterBinding.reportAchievement("3", 100f);
 		}
-		int a = 1;
-		int w = 0;
 		GamePlay.numBalls = 2;
-		this.createNewBall((int)w);
-		this.createNewBall((int)a);
+		this.createNewBall(0);
+		this.createNewBall(1);
 		MainMenu.blueOn = true;
 		MainMenu.redOn = true;
 		Balls.convertToBuiltInArray();
@@ -297,52 +294,50 @@ public class GamePlay : MonoBehaviour
 	
 	public virtual void createNewBall(int ballIndex)
 	{
-		Vector3 vector = transform.position;
-		vector.x += (float)ballIndex * this.distanceBetweenStartBalls * (float)ballIndex;
-		GameObject gameObject = null;
+		Vector3 position = transform.position;
+		position.x += ballIndex * this.distanceBetweenStartBalls * ballIndex;
+		GameObject ballObject = null;
 		Ball ball = null;
-		int num = ballIndex;
-		switch (num)
+		switch (ballIndex)
 		{
             case 0:
                 {
-                    gameObject = (GameObject)Instantiate(this.blueBall, vector, transform.rotation);
-                    ball = (Ball)gameObject.GetComponent(typeof(Ball));
+                    ballObject = (GameObject)Instantiate(this.blueBall, position, transform.rotation);
+                    ball = (Ball)ballObject.GetComponent(typeof(Ball));
                     ball.theColor = "Blue";
                     break;
                 }
             case 1:
                 {
-                    gameObject = (GameObject)Instantiate(this.redBall, vector, transform.rotation);
-                    ball = (Ball)gameObject.GetComponent(typeof(Ball));
+                    ballObject = (GameObject)Instantiate(this.redBall, position, transform.rotation);
+                    ball = (Ball)ballObject.GetComponent(typeof(Ball));
                     ball.theColor = "Red";
                     break;
                 }
             case 2:
                 {
-                    gameObject = (GameObject)Instantiate(this.blackBall, vector, transform.rotation);
-                    ball = (Ball)gameObject.GetComponent(typeof(Ball));
+                    ballObject = (GameObject)Instantiate(this.blackBall, position, transform.rotation);
+                    ball = (Ball)ballObject.GetComponent(typeof(Ball));
                     ball.theColor = "Black";
                     break;
                 }
             case 3:
                 {
-                    gameObject = (GameObject)Instantiate(this.yellowBall, vector, transform.rotation);
-                    ball = (Ball)gameObject.GetComponent(typeof(Ball));
+                    ballObject = (GameObject)Instantiate(this.yellowBall, position, transform.rotation);
+                    ball = (Ball)ballObject.GetComponent(typeof(Ball));
                     ball.theColor = "Yellow";
                     break;
                 }
             default:
                 {
-                    gameObject = (GameObject)Instantiate(this.yellowBall, vector, transform.rotation);
-                    ball = (Ball)gameObject.GetComponent(typeof(Ball));
+                    ballObject = (GameObject)Instantiate(this.yellowBall, position, transform.rotation);
+                    ball = (Ball)ballObject.GetComponent(typeof(Ball));
                     ball.theColor = "Yellow";
                     break;
                 }
 		}
-		Ball ball2 = (Ball)gameObject.GetComponent(typeof(Ball));
-		Balls.addBall(ball2);
-		ball2.positionInArray = (int)ballIndex;
+		Balls.addBall(ball);
+		ball.positionInArray = ballIndex;
 	}
 	
 	public virtual void startNextTurn()
@@ -354,11 +349,11 @@ public class GamePlay : MonoBehaviour
 		this.shotTaken = false;
 		if (!GamePlayGUI.poisonWicket)
 		{
-			this.curBallScript.numberOfHits = checked(this.curBallScript.numberOfHits + 1);
+			this.curBallScript.numberOfHits++;
 			if (this.bonusStrokes <= 0)
 			{
 				this.lastBallHit = null;
-				this.playerTurnIndex = checked(this.playerTurnIndex + 1);
+				this.playerTurnIndex++;
 				this.perfectGame = false;
 				if (GamePlay.myTurn && GamePlay.theGameType != 1)
 				{
@@ -385,8 +380,7 @@ public class GamePlay : MonoBehaviour
 		this.getCurrentTarget();
 		this.stopBalls();
 		this.updatePosition();
-		int a = GamePlay.theGameType;
-		if (a == 0)
+		if (GamePlay.theGameType == GamePlay.gmNormal)
 		{
 			if (!GamePlay.myTurn)
 			{
@@ -399,13 +393,13 @@ public class GamePlay : MonoBehaviour
 	public virtual void resetCamTargetPositions()
 	{
 		UnityEngine.Debug.Log("BEGIN: resetCamTargetPositions");
-		for (int i = 0; i < Balls.allBalls.Length; i = checked(i + 1))
+		for (int i = 0; i < Balls.allBalls.Length; i++)
 		{
-			if ((bool)Balls.allBalls[i])
+			if (Balls.allBalls[i])
 			{
 				Ball ball = Balls.allBalls[i];
-				Transform transform = ball.transform.Find("CamTarget");
-				transform.position = ball.transform.position;
+				Transform camTarget = ball.transform.Find("CamTarget");
+				camTarget.position = ball.transform.position;
 			}
 		}
 	}
@@ -420,13 +414,12 @@ public class GamePlay : MonoBehaviour
 	public virtual void resetAllKinematics()
 	{
 		UnityEngine.Debug.Log("BEGIN: resetAllKinematics");
-		int num = 0;
-		Ball[] array = Balls.allBalls;
-		for (int length = array.Length; num < length; num = checked(num + 1))
+		Ball[] balls = Balls.allBalls;
+		for (int i = 0; i < balls.Length; i++)
 		{
-			if ((bool)array[num])
+			if (balls[i])
 			{
-				array[num].rigidbody.isKinematic = false;
+				balls[i].rigidbody.isKinematic = false;
 			}
 		}
 	}
@@ -448,30 +441,29 @@ public class GamePlay : MonoBehaviour
 	
 	public virtual void chooseTarget()
 	{
-		UnityEngine.Transform transform = this.currentTarget;
-		if ((bool)this.lastBallHit)
+		Transform savedTarget = this.currentTarget;
+		if (this.lastBallHit)
 		{
 			UnityEngine.Debug.Log(RuntimeServices.op_Addition("lastBallHit.name", this.lastBallHit.name));
 		}
-		float num = 1000f;
-		int num2 = 0;
-		num2 = 0;
-		while (num2 < Balls.allBalls.Length)
+		float closestDistance = 1000f;
+		int i = 0;
+		while (i < Balls.allBalls.Length)
 		{
-			if ((bool)Balls.allBalls[num2])
+			if (Balls.allBalls[i])
 			{
-				Ball ball = Balls.allBalls[num2];
-				float num3 = Vector3.Distance(ball.transform.position, this.transform.position);
-				if (!(num3 >= num) && ball.gameObject != this.lastBallHit && ball != this.currentBall && this.curBallScript.numberOfHits >= 1)
+				Ball ball = Balls.allBalls[i];
+				float distance = Vector3.Distance(ball.transform.position, this.transform.position);
+				if (!(distance >= closestDistance) && ball.gameObject != this.lastBallHit && ball != this.currentBall && this.curBallScript.numberOfHits >= 1)
 				{
-					num = num3;
+					closestDistance = distance;
 					this.currentTarget = ball.transform;
 				}
 			}
-			num2 = checked(num2 + 1);
+			i++;
 		}
-		this.currentTarget = transform;
-		if (!GamePlay.myTurn && GamePlay.theGameType == 0)
+		this.currentTarget = savedTarget;
+		if (!GamePlay.myTurn && GamePlay.theGameType == GamePlay.gmNormal)
 		{
 			this.transform.LookAt(this.currentTarget.transform);
 		}
@@ -497,7 +489,7 @@ public class GamePlay : MonoBehaviour
 	{
 		UnityEngine.Debug.Log("BEGIN: getCurrentTarget");
 		int currentWicketIndex = this.curBallScript.currentWicketIndex;
-		if (currentWicketIndex >= checked(Wickets.allWickets.Length - 1) && GamePlay.myTurn)
+		if (currentWicketIndex >= Wickets.allWickets.Length - 1 && GamePlay.myTurn)
 		{
 			UnityEngine.Debug.Log(" Call Make Posion");
 			this.curBallScript.makePoison();
@@ -507,38 +499,37 @@ public class GamePlay : MonoBehaviour
 		else
 		{
 			UnityEngine.Debug.Log("BEGIN: getNext Wicket");
-			GameObject gameObject = Wickets.allWickets[currentWicketIndex];
-			this.currentTarget = gameObject.transform;
+			GameObject wicket = Wickets.allWickets[currentWicketIndex];
+			this.currentTarget = wicket.transform;
 			this.moveBouncy(this.currentTarget);
 		}
 	}
 	
 	public virtual Ball nextClosestBall()
 	{
-		Ball a = null;
-		float num = 1000f;
-		int num2 = 0;
-		Ball[] array = Balls.allBalls;
-		for (int length = array.Length; num2 < length; num2 = checked(num2 + 1))
+		Ball closestBall = null;
+		float closestDistance = 1000f;
+		Ball[] balls = Balls.allBalls;
+		for (int i = 0; i < balls.Length; i++)
 		{
-			if (array[num2] == this.currentBall)
+			if (balls[i] == this.currentBall)
 			{
 				continue;
 			}
-			float num3 = Vector3.Distance(this.currentBall.transform.position, array[num2].transform.position);
-			if (!(num3 >= num))
+			float distance = Vector3.Distance(this.currentBall.transform.position, balls[i].transform.position);
+			if (!(distance >= closestDistance))
 			{
-				num = num3;
-				a = array[num2];
+				closestDistance = distance;
+				closestBall = balls[i];
 			}
 		}
-		return a;
+		return closestBall;
 	}
 	
 	public virtual void moveBouncy(Transform theTarget)
 	{
 		UnityEngine.Debug.Log("BEGIN: moveBouncy");
-		if ((bool)GamePlay.currentBouncy)
+		if (GamePlay.currentBouncy)
 		{
 			UnityEngine.Object.Destroy(GamePlay.currentBouncy);
 		}
@@ -559,13 +550,13 @@ public class GamePlay : MonoBehaviour
 	{
 		UnityEngine.Debug.Log(RuntimeServices.op_Addition("BEGIN: updatePosition + ", this.currentTarget.name));
 		this.transform.position = this.currentBall.transform.position;
-		if ((bool)GamePlay.currentBouncy)
+		if (GamePlay.currentBouncy)
 		{
 			GamePlay.currentBouncy.transform.LookAt(this.currentBall.transform.position);
 		}
 		Vector3 position = this.currentTarget.transform.position;
-		float num = Vector3.Distance(this.currentBall.transform.position, position);
-		if (!(num >= 3f))
+		float distance = Vector3.Distance(this.currentBall.transform.position, position);
+		if (!(distance >= 3f))
 		{
 			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("distance to close. wI = ", this.curBallScript.currentWicketIndex), "target.z = "), position.z), " :: ball.z = "), this.currentBall.transform.position.z));
 			if (this.curBallScript.currentWicketIndex >= 9)
@@ -591,7 +582,7 @@ public class GamePlay : MonoBehaviour
 				}
 			}
 		}
-		if (!GamePlay.myTurn && GamePlay.theGameType == 0)
+		if (!GamePlay.myTurn && GamePlay.theGameType == GamePlay.gmNormal)
 		{
 			this.transform.LookAt(position);
 		}
@@ -602,20 +593,20 @@ public class GamePlay : MonoBehaviour
 	{
 		this.removeFollowTarget();
 		this.collisionPoint = this.lastBallHit.transform.position;
-		for (int i = 0; i < Wickets.allWickets.Length; i = checked(i + 1))
+		for (int i = 0; i < Wickets.allWickets.Length; i++)
 		{
-			GameObject gameObject = Wickets.allWickets[i];
-			this.distanceToTarget = Vector3.Distance(gameObject.transform.position, this.collisionPoint);
+			GameObject wicket = Wickets.allWickets[i];
+			this.distanceToTarget = Vector3.Distance(wicket.transform.position, this.collisionPoint);
 			if (!(this.distanceToTarget >= 1.5f))
 			{
 				UnityEngine.Debug.Log("WARNING. WARNING. To close to wicket");
-				GameObject gameObject2 = new GameObject();
-				gameObject2.transform.position = this.collisionPoint;
-				gameObject2.transform.LookAt(gameObject.transform);
-				gameObject2.transform.Translate(0f, 0f, -1.5f - this.distanceToTarget);
+				GameObject stepBack = new GameObject();
+				stepBack.transform.position = this.collisionPoint;
+				stepBack.transform.LookAt(wicket.transform);
+				stepBack.transform.Translate(0f, 0f, -1.5f - this.distanceToTarget);
 				i = 99;
-				this.collisionPoint = gameObject2.transform.position;
-				UnityEngine.Object.Destroy(gameObject2);
+				this.collisionPoint = stepBack.transform.position;
+				UnityEngine.Object.Destroy(stepBack);
 			}
 		}
 		this.transform.position = this.collisionPoint;
@@ -632,24 +623,24 @@ public class GamePlay : MonoBehaviour
 	
 	public virtual void stopBalls()
 	{
-		int a;
-		GameObject gameObject;
-		if ((bool)this.lastBallHit)
+		int i;
+		GameObject ball;
+		if (this.lastBallHit)
 		{
 			this.lastBallHit.rigidbody.velocity = Vector3.zero;
 		}
-		if ((bool)this.currentBall)
+		if (this.currentBall)
 		{
 			this.currentBall.rigidbody.velocity = Vector3.zero;
 			if (this.boundaryHitBalls.length != 0 && this.pointOfHit.length == this.boundaryHitBalls.length)
 			{
-				a = default(int);
-				while (a < this.boundaryHitBalls.length)
+				i = 0;
+				while (i < this.boundaryHitBalls.length)
 				{
-					gameObject = (GameObject)RuntimeServices.Coerce(this.boundaryHitBalls[a], typeof(GameObject));
-					UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, ", "), this.pointOfHit));
-					gameObject.transform.position = (Vector3)this.pointOfHit[a];
-					a = checked(a + 1);
+					ball = (GameObject)RuntimeServices.Coerce(this.boundaryHitBalls[i], typeof(GameObject));
+					UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(ball.name, ", "), this.pointOfHit));
+					ball.transform.position = (Vector3)this.pointOfHit[i];
+					i++;
 				}
 				this.boundaryHitBalls.clear();
 				this.pointOfHit.clear();
@@ -663,7 +654,7 @@ public class GamePlay : MonoBehaviour
 		this.currentBall.transform.position = this.transform.position;
 		this.currentBall.transform.rotation = this.transform.rotation;
 		this.currentBall.transform.Translate(0f, 0f, -0.28f);
-		if ((bool)this.lastBallHit)
+		if (this.lastBallHit)
 		{
 			this.lastBallHit.transform.position = this.transform.position;
 			this.lastBallHit.transform.rotation = this.transform.rotation;
@@ -678,8 +669,8 @@ public class GamePlay : MonoBehaviour
 		UnityEngine.Debug.Log(RuntimeServices.op_Addition("DistanceToTarget = ", this.distanceToTarget));
 		if (!(this.distanceToTarget >= 1f) && !GamePlay.myTurn)
 		{
-			GameObject gameObject = GameObject.Find("EndStake");
-			this.transform.LookAt(gameObject.transform);
+			GameObject endStake = GameObject.Find("EndStake");
+			this.transform.LookAt(endStake.transform);
 		}
 		this.hitStrength = this.distanceToTarget;
 		this.hitStrength *= this.shotMultipler;
@@ -711,8 +702,8 @@ public class GamePlay : MonoBehaviour
 		}
 		if (!(this.hitStrength >= this.minimumStrength))
 		{
-			float num = UnityEngine.Random.Range(-50f, this.shotMultipler);
-			this.hitStrength = this.minimumStrength + num;
+			float randomStrength = UnityEngine.Random.Range(-50f, this.shotMultipler);
+			this.hitStrength = this.minimumStrength + randomStrength;
 		}
 		return this.hitStrength;
 	}
@@ -724,7 +715,7 @@ public class GamePlay : MonoBehaviour
 		float sideAction = 0f;
 		float extraStrength = 0f;
 		float shotStrengthFloat = UnityBuiltins.parseFloat(shotStrength);
-		if (!GamePlay.myTurn && GamePlay.theGameType == 0)
+		if (!GamePlay.myTurn && GamePlay.theGameType == GamePlay.gmNormal)
 		{
 			int maxShotStrength = 3600;
 			if (shotStrengthFloat > maxShotStrength)
@@ -735,8 +726,7 @@ public class GamePlay : MonoBehaviour
 			float randomSideways = UnityEngine.Random.Range(-500, 500);
 			int applyRandom = UnityEngine.Random.Range(0, 5);
 			this.hitStrength = this.hitStrength + randomStrength;
-			int difficulty = MainMenu.difficulty;
-			if (difficulty == 0)
+			if (MainMenu.difficulty == 0)
 			{
 				if (applyRandom > 1)
 				{
@@ -751,7 +741,7 @@ public class GamePlay : MonoBehaviour
 			}
 			else
 			{
-				if (difficulty == 1)
+				if (MainMenu.difficulty == 1)
 				{
 					if (applyRandom > 1)
 					{
@@ -766,7 +756,7 @@ public class GamePlay : MonoBehaviour
 				}
 				else
 				{
-					if (difficulty == 2)
+					if (MainMenu.difficulty == 2)
 					{
 						if (applyRandom > 2)
 						{
@@ -806,7 +796,7 @@ public class GamePlay : MonoBehaviour
 			this.lastBallHit.rigidbody.AddRelativeForce(sideAction, 0f, (shotStrengthFloat + extraStrength) * 0.5f);
 			GamePlayGUI.takeRoquet = false;
 		}
-		if (GamePlay.theGameType == 2 && GamePlay.myTurn)
+		if (GamePlay.theGameType == GamePlay.gmNetworkNormal && GamePlay.myTurn)
 		{
 			UnityEngine.Debug.Log(RuntimeServices.op_Addition("Network: firePlayerShot = ", shotStrength));
 			this.callSyncBalls();
@@ -817,7 +807,7 @@ public class GamePlay : MonoBehaviour
 		}
 		if (this.bonusStrokes > 0)
 		{
-			this.bonusStrokes = checked(this.bonusStrokes - 1);
+			this.bonusStrokes--;
 		}
 		GamePlayGUI.gameState = 1;
 		this.shootingMode = false;
@@ -827,35 +817,36 @@ public class GamePlay : MonoBehaviour
 	
 	public virtual void rotateBall(string message)
 	{
-		string[] array = message.Split("|"[0]);
-		this.camController.transform.eulerAngles = new Vector3(0f, UnityBuiltins.parseFloat(array[0]), 0f);
-		this.currentBall.transform.eulerAngles = new Vector3(0f, UnityBuiltins.parseFloat(array[1]), 0f);
+		string[] angles = message.Split("|"[0]);
+		this.camController.transform.eulerAngles = new Vector3(0f, UnityBuiltins.parseFloat(angles[0]), 0f);
+		this.currentBall.transform.eulerAngles = new Vector3(0f, UnityBuiltins.parseFloat(angles[1]), 0f);
+
 	}
 	
 	public virtual void syncBalls(string message)
 	{
-		string[] array = message.Split("|"[0]);
-		if (array.Length < 3)
+		string[] fields = message.Split("|"[0]);
+		if (fields.Length < 3)
 		{
 			return;
 		}
-		int num = UnityBuiltins.parseInt(array[0]);
-		GamePlayGUI.gameState = UnityBuiltins.parseInt(array[1]);
-		this.bonusStrokes = UnityBuiltins.parseInt(array[2]);
-		int count = Math.Min(num, Balls.allBalls.Length);
-		for (int i = 0; i < count && 8 + 6 * i < array.Length; i = checked(i + 1))
+		int ballCount = UnityBuiltins.parseInt(fields[0]);
+		GamePlayGUI.gameState = UnityBuiltins.parseInt(fields[1]);
+		this.bonusStrokes = UnityBuiltins.parseInt(fields[2]);
+		int count = Math.Min(ballCount, Balls.allBalls.Length);
+		for (int i = 0; i < count && 8 + 6 * i < fields.Length; i++)
 		{
 			Ball ball = Balls.allBalls[i];
-			if (!(bool)ball)
+			if (!ball)
 			{
 				continue;
 			}
-			string ball2 = array[checked(3 + 6 * i)];
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("b-color :: ", ball.theColor), " :: theColor :: "), ball2));
-			if (ball.theColor == ball2)
+			string color = fields[3 + 6 * i];
+			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("b-color :: ", ball.theColor), " :: theColor :: "), color));
+			if (ball.theColor == color)
 			{
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition("SYNC-ING :: ", ball2));
-				if (array[checked(4 + 6 * i)] == "True")
+				UnityEngine.Debug.Log(RuntimeServices.op_Addition("SYNC-ING :: ", color));
+				if (fields[4 + 6 * i] == "True")
 				{
 					ball.isPoison = true;
 				}
@@ -863,15 +854,15 @@ public class GamePlay : MonoBehaviour
 				{
 					ball.isPoison = false;
 				}
-				int wicketIndex = UnityBuiltins.parseInt(array[checked(5 + 6 * i)]);
+				int wicketIndex = UnityBuiltins.parseInt(fields[5 + 6 * i]);
 				if (wicketIndex >= 0 && wicketIndex < Wickets.allWickets.Length)
 				{
 					ball.currentWicketIndex = wicketIndex;
 				}
-				ball.transform.position = new Vector3(UnityBuiltins.parseFloat(array[checked(6 + 6 * i)]), ball.transform.position.y, UnityBuiltins.parseFloat(array[checked(7 + 6 * i)]));
-				float num2 = UnityBuiltins.parseFloat(array[checked(8 + 6 * i)]);
+				ball.transform.position = new Vector3(UnityBuiltins.parseFloat(fields[6 + 6 * i]), ball.transform.position.y, UnityBuiltins.parseFloat(fields[7 + 6 * i]));
+				float angle = UnityBuiltins.parseFloat(fields[8 + 6 * i]);
 				Vector3 eulerAngles = ball.transform.eulerAngles;
-				eulerAngles.y = num2;
+				eulerAngles.y = angle;
 				ball.transform.eulerAngles = eulerAngles;
 			}
 		}
@@ -879,24 +870,24 @@ public class GamePlay : MonoBehaviour
 	
 	public virtual void callSyncBalls()
 	{
-		string text = RuntimeServices.op_Addition(string.Empty, Balls.allBalls.Length);
-		string text2 = string.Empty;
-		string text3 = text;
-		text3 = RuntimeServices.op_Addition(text3, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("|", GamePlayGUI.gameState), "|"), this.bonusStrokes));
-		for (int i = 0; i < Balls.allBalls.Length; i = checked(i + 1))
+		string message = RuntimeServices.op_Addition(string.Empty, Balls.allBalls.Length);
+		string ballFields = string.Empty;
+		message = RuntimeServices.op_Addition(message, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("|", GamePlayGUI.gameState), "|"), this.bonusStrokes));
+		for (int i = 0; i < Balls.allBalls.Length; i++)
 		{
-			if ((bool)Balls.allBalls[i])
+			if (Balls.allBalls[i])
 			{
 				Ball ball = Balls.allBalls[i];
-				text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("|", ball.theColor), "|"), ball.isPoison), "|"), ball.currentWicketIndex));
-				text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("|", ball.transform.position.x), "|"), ball.transform.position.z), "|"), ball.transform.eulerAngles.y));
-				text3 = RuntimeServices.op_Addition(text3, text2);
-				text2 = string.Empty;
+				ballFields = RuntimeServices.op_Addition(ballFields, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("|", ball.theColor), "|"), ball.isPoison), "|"), ball.currentWicketIndex));
+				ballFields = RuntimeServices.op_Addition(ballFields, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("|", ball.transform.position.x), "|"), ball.transform.position.z), "|"), ball.transform.eulerAngles.y));
+				message = RuntimeServices.op_Addition(message, ballFields);
+				ballFields = string.Empty;
 			}
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer && GameCenterBinding.isGameCenterAvailable())
 		{
-			GameCenterMultiplayerBinding.sendMessageToAllPeers(this.gameObject.name, "syncBalls", text3);
+			GameCenterMultiplayerBinding.sendMessageToAllPeers(this.gameObject.name, "syncBalls", message);
+
 		}
 	}
 	
