@@ -820,7 +820,6 @@ public class GamePlay : MonoBehaviour
 		string[] angles = message.Split("|"[0]);
 		this.camController.transform.eulerAngles = new Vector3(0f, UnityBuiltins.parseFloat(angles[0]), 0f);
 		this.currentBall.transform.eulerAngles = new Vector3(0f, UnityBuiltins.parseFloat(angles[1]), 0f);
-
 	}
 	
 	public virtual void syncBalls(string message)
@@ -887,7 +886,6 @@ public class GamePlay : MonoBehaviour
 		if (Application.platform == RuntimePlatform.IPhonePlayer && GameCenterBinding.isGameCenterAvailable())
 		{
 			GameCenterMultiplayerBinding.sendMessageToAllPeers(this.gameObject.name, "syncBalls", message);
-
 		}
 	}
 	

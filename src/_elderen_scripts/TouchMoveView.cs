@@ -54,7 +54,7 @@ public class TouchMoveView : MonoBehaviour
 	public void Start()
 	{
 		gamePlayScript = GamePlay.gmPlayScript;
-		gamePlayGUI = (GamePlayGUI)(object)gameObject.GetComponent(typeof(GamePlayGUI));
+		gamePlayGUI = (GamePlayGUI)gameObject.GetComponent(typeof(GamePlayGUI));
 		powerBallStartX = powerBall.transform.position.x;
 		powerBallStartY = powerBall.transform.position.y;
 	}
@@ -139,24 +139,24 @@ public class TouchMoveView : MonoBehaviour
 			{
 				slope = (ballX - targetX) / (ballZ - targetZ);
 			}
-			float angleToTarget = Mathf.Atan(slope) * 57.29578f;
+			float angleToTarget = Mathf.Atan(slope) * Mathf.Rad2Deg;
 			if (!(angleToTarget >= 0f))
 			{
 				angleToTarget += 360f;
 			}
 			Vector3 compassPosition = compass.transform.position;
-			compassPosition.x = checked(Screen.width / 320 * -200);
+			compassPosition.x = Screen.width / 320 * -200;
 			compass.transform.position = compassPosition;
 			if (!(ballZ >= targetZ))
 			{
 				Vector3 compassAngles = compass.transform.eulerAngles;
-				compassAngles.z = (0f - angleToTarget) + camAngle;
+				compassAngles.z = -angleToTarget + camAngle;
 				compass.transform.eulerAngles = compassAngles;
 			}
 			else
 			{
 				Vector3 compassAngles = compass.transform.eulerAngles;
-				compassAngles.z = 0f - angleToTarget + camAngle + 180f;
+				compassAngles.z = -angleToTarget + camAngle + 180f;
 				compass.transform.eulerAngles = compassAngles;
 			}
 		}
@@ -212,29 +212,29 @@ public class TouchMoveView : MonoBehaviour
 					bottomPosition.y = 0;
 					powerBall.transform.position = bottomPosition;
 				}
-				int pullDistance = checked((int)(powerBallStartY * (float)MainMenu.screenHeight - yCurr));
-				if (!(shotPower >= (float)pullDistance))
+				int pullDistance = (int)(powerBallStartY * MainMenu.screenHeight - yCurr);
+				if (!(shotPower >= pullDistance))
 				{
 					shotPower = pullDistance;
 				}
 			}
 			else
 			{
-				int dragDistance = checked((int)(xCurr - xStart));
-				float rotationAmount = (float)dragDistance * rotationSpeed;
+				int dragDistance = (int)(xCurr - xStart);
+				float rotationAmount = dragDistance * rotationSpeed;
 				float camRotation = gamePlayScript.camController.transform.eulerAngles.y + Time.deltaTime * rotationAmount;
 				float ballRotation = gamePlayScript.currentBall.transform.eulerAngles.y + Time.deltaTime * rotationAmount;
-				string arg = (string)RuntimeServices.op_Addition(RuntimeServices.op_Addition(camRotation, "|"), ballRotation);
+				string arg = RuntimeServices.op_Addition(RuntimeServices.op_Addition(camRotation, "|"), ballRotation);
 				if (GamePlayGUI.takeRoquet)
 				{
 					gamePlayScript.moveBallsToCroquet();
-					if (GamePlay.theGameType == 2)
+					if (GamePlay.theGameType == GamePlay.gmNetworkNormal)
 					{
 						gamePlayScript.callSyncBalls();
 					}
 				}
 				gamePlayScript.rotateBall(arg);
-				if (GamePlay.theGameType == 2 && GameCenterBinding.isGameCenterAvailable())
+				if (GamePlay.theGameType == GamePlay.gmNetworkNormal && GameCenterBinding.isGameCenterAvailable())
 				{
 					GameCenterMultiplayerBinding.sendMessageToAllPeers("CamController", "rotateBall", arg);
 				}

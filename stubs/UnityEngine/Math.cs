@@ -130,6 +130,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Rad2Deg = 57.29578f;
+
 		public static float Atan(float f) { return (float)Math.Atan(f); }
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Max(0f, Math.Min(1f, t)); }
