@@ -130,7 +130,7 @@ public class MainMenu : MonoBehaviour
 	public GUITexture guiGameCenterPlayButton; 
 	public Texture2D guiGameCenterPlayButtonHighlighted;	
 	
-	public static int gameState = 0;
+	public static int gameState = State.maingMenu;
 	public static class State { public const int maingMenu = 0; }
 	public int gameSubState;
 	
@@ -388,15 +388,14 @@ public class MainMenu : MonoBehaviour
 			Touch aTouch = Input.GetTouch(0);
 			
 			if(aTouch.phase == TouchPhase.Began && buttonPushProcessed){
-				int checked_ = gameState;
-				if(checked_ == 0) {
+				if(gameState == State.maingMenu) {
 					if(guiSinglePlayerButton){
 						if(guiSinglePlayerButton.HitTest(aTouch.position)){ //single player
 							Debug.Log("GUI Button Single Player Button");
 							if(Application.platform == RuntimePlatform.IPhonePlayer){
 								GameCenterBinding.LogToFlurry("Single Player");
 							}
-							GamePlay.theGameType = 0;
+							GamePlay.theGameType = GamePlay.gmNormal;
 							gameState = 8;
 							guiButtonPushed(guiSinglePlayerButton, guiSinglePlayerHighlighted);
 							
@@ -440,7 +439,7 @@ public class MainMenu : MonoBehaviour
 							loadTutorialLevel();
 						}else if(Application.platform == RuntimePlatform.IPhonePlayer && guiNetworkButton != null && guiNetworkButton.HitTest(aTouch.position) && GameCenterBinding.isPlayerAuthenticated()){
 							Debug.Log("GUI Button Network Button");
-							GamePlay.theGameType = 2;
+							GamePlay.theGameType = GamePlay.gmNetworkNormal;
 							if(!GameCenterBinding.isGameCenterAvailable()){
 								gameState = 3;
 							}else{
@@ -449,7 +448,7 @@ public class MainMenu : MonoBehaviour
 							guiButtonPushed(guiNetworkButton, guiNetworkButtonHighlighted);
 						}
 					}
-				}else if(checked_ == 8) {
+				}else if(gameState == 8) {
 					if(guiEasyButton){
 						if(guiEasyButton.HitTest(aTouch.position)){
 							Debug.Log("GUI Button Easy Button");
@@ -477,7 +476,7 @@ public class MainMenu : MonoBehaviour
 							guiButtonPushed(guiHardButton, guiHardButtonHighlighted);
 						}
 					}
-				}else if(checked_ == 7) {
+				}else if(gameState == 7) {
 					if(guiLevel1Button){
 						if(guiLevel1Button.HitTest(aTouch.position)){
 							Debug.Log ("GUI Button Level 1 Pushed");
@@ -511,7 +510,7 @@ public class MainMenu : MonoBehaviour
 							guiButtonPushed(guiLevel2Button, guiLevel2Highlighted);
 						}
 					}
-				}else if(checked_ == 1) {
+				}else if(gameState == 1) {
 					if(guiAtLeastOneOkButton && warningMessageUp && guiAtLeastOneOkButton.HitTest(aTouch.position)){
 						Debug.Log("Should hide at least one message");
 						StartCoroutine(hideAtLeastOneWarning());
@@ -603,12 +602,12 @@ public class MainMenu : MonoBehaviour
 								}
 							}else if(guiPlayerReturnButton.HitTest(aTouch.position)){
 								Debug.Log("GUI Button Return Menu Pushed");
-								gameState = 0;
+								gameState = State.maingMenu;
 								guiButtonPushed(guiPlayerReturnButton, guiPlayerReturnHighlighted);
 							}
 						}
 					}
-				}else if(checked_ == 2) {
+				}else if(gameState == 2) {
 					if(guiPlayButton){
 						if(warningMessageUp && guiAtLeastTwoOkButton.HitTest(aTouch.position)){
 							Debug.Log("Should hide at least two message");
@@ -696,12 +695,12 @@ public class MainMenu : MonoBehaviour
 								}
 							}else if(guiPlayerReturnButton.HitTest(aTouch.position)){
 								Debug.Log("GUI Button Return Menu Pushed");
-								gameState = 0;
+								gameState = State.maingMenu;
 								guiButtonPushed(guiPlayerReturnButton, guiPlayerReturnHighlighted);
 							}
 						}
 					}
-				}else if(checked_ == 3) {
+				}else if(gameState == 3) {
 					if(guiNetworkConnectButton && guiNetworkConnectButton.HitTest(aTouch.position)){
 						Debug.Log("GUI Button Start Pushed");
 						GameKitBinding.showPeerPicker(true);
@@ -718,10 +717,10 @@ public class MainMenu : MonoBehaviour
 						StartCoroutine(showGameCenterMatch());
 					}else if(guiNetworkReturnButton.HitTest(aTouch.position)){
 						Debug.Log("GUI Button Return Menu Pushed");
-						gameState = 0;
+						gameState = State.maingMenu;
 						guiButtonPushed(guiNetworkReturnButton, guiNetworkReturnHighlighted);
 					}
-				}else if(checked_ == 10) {
+				}else if(gameState == 10) {
 					if(guiAchievementsButton.HitTest(aTouch.position)){
 						Debug.Log("GUI AchieveMents Pushed");
 						StartCoroutine(showAchievements());
@@ -733,18 +732,17 @@ public class MainMenu : MonoBehaviour
 						StartCoroutine(showGameCenterMatch());
 					}else if(guiNetworkReturnButton.HitTest(aTouch.position)){
 						Debug.Log("GUI Button Return Menu Pushed");
-						gameState = 0;
+						gameState = State.maingMenu;
 						guiButtonPushed(guiNetworkReturnButton, guiNetworkReturnHighlighted);
 					}
 				}
 			}
 		}
 		
-		int checked_2 = gameState;
-		if(checked_2 == 11) {
+		if(gameState == 11) {
 			gameState = 12;
 			StartNewSession();
-		}else if(checked_2 == 1 || checked_2 == 2){
+		}else if(gameState == 1 || gameState == 2){
 			if(guiPlayButton){
 				if(playPushed){
 					if(guiPlayButton.transform.position.x > 0.75f){
@@ -934,7 +932,7 @@ public class MainMenu : MonoBehaviour
 		
 		if(Application.platform == RuntimePlatform.Android){
 			switch(gameState){
-				case 0:
+				case State.maingMenu:
 					Application.LoadLevel("Menu_Android_Main");
 					break;
 				
@@ -965,7 +963,7 @@ public class MainMenu : MonoBehaviour
 			}
 		}else if(iPhoneSettings.model == "iPad" || screenWidth == 1024){
 			switch (gameState) {
-				case 0:
+				case State.maingMenu:
 					Application.LoadLevel("Menu_iPad_Main");
 					break;
 				
@@ -1001,7 +999,7 @@ public class MainMenu : MonoBehaviour
 			}
 		}else if(screenWidth == 960){
 			switch(gameState){
-				case 0:
+				case State.maingMenu:
 					Application.LoadLevel("Menu_iPhone4_Main");
 					break;
 
@@ -1041,7 +1039,7 @@ public class MainMenu : MonoBehaviour
 		}else{
 			Debug.Log("   Load next menu");
 			switch(gameState){
-				case 0:
+				case State.maingMenu:
 					Application.LoadLevel("Menu_iPhone_Main");
 					break;
 
@@ -1126,7 +1124,7 @@ public class MainMenu : MonoBehaviour
 		tempTexture = guiPlayButton.texture as Texture2D;
 		guiPlayButton.texture = guiPlayButtonHighlighted;
 		
-		gameState = 0;
+		gameState = State.maingMenu;
 		buttonPushProcessed = true;
 		
 		numberOpponents = 0;
@@ -1149,7 +1147,7 @@ public class MainMenu : MonoBehaviour
 			Destroy(gameMusic);
 		}
 	
-		if(GamePlay.theGameType == 0) SetupSinglePlayer();
+		if(GamePlay.theGameType == GamePlay.gmNormal) SetupSinglePlayer();
 		
 		Application.LoadLevel("Loading");
 	}
@@ -1212,7 +1210,7 @@ public class MainMenu : MonoBehaviour
 		    setTurn();
 		}
 		
-		GamePlay.theGameType = 2;
+		GamePlay.theGameType = GamePlay.gmNetworkNormal;
 		
 		Debug.Log("StartNewSession Called");
 		
@@ -1230,15 +1228,15 @@ public class MainMenu : MonoBehaviour
 	
 	public virtual void setTurn (){
 		
-		string myString = GameCenterBinding.playerID();
+		string myPlayerId = GameCenterBinding.playerID();
 		
 		otherPlayerId = GameCenterMultiplayerBinding.getTheirPlayerID();
 		
 		
-		Debug.Log("myId: " + myString + " :: theirID " + otherPlayerId);
+		Debug.Log("myId: " + myPlayerId + " :: theirID " + otherPlayerId);
 		
 		string dataNumericalOnly = string.Empty;
-		foreach ( char current in myString ) {
+		foreach ( char current in myPlayerId ) {
 			if ( current >= "0"[0] && current <= "9"[0] ) {
 				dataNumericalOnly += current;
 			}
@@ -1300,7 +1298,7 @@ public class MainMenu : MonoBehaviour
 	public virtual void matchmakerFoundMatch (){
 		Debug.Log("matchmakerFoundMatch finished");  
 		
-		GamePlay.theGameType = 2;
+		GamePlay.theGameType = GamePlay.gmNetworkNormal;
 		
 		if(oneSession){
 			gameState = 11;
