@@ -8,7 +8,7 @@ public class CamTargetMove : MonoBehaviour
 
 	public void Update()
 	{
-		if ((bool)myTarget)
+		if (myTarget)
 		{
 			transform.position = myTarget.transform.position;
 		}

@@ -6,8 +6,7 @@ public class ChildLookTowardsCam : MonoBehaviour
 {
 	public void Update()
 	{
-		Vector3 lookTarget = default(Vector3);
-		lookTarget = Camera.main.transform.position;
+		Vector3 lookTarget = Camera.main.transform.position;
 		lookTarget.y = transform.position.y;
 		transform.LookAt(lookTarget);
 	}

@@ -10,7 +10,7 @@ public class GameMusic : MonoBehaviour
 
 	public void Awake()
 	{
-		if ((UnityEngine.Object)instance != (UnityEngine.Object)null && (UnityEngine.Object)instance != (UnityEngine.Object)this)
+		if (instance != null && instance != this)
 		{
 			UnityEngine.Object.Destroy(gameObject);
 			return;

@@ -8,9 +8,9 @@ public class MusicManager : MonoBehaviour
 
 	public void Awake()
 	{
-		GameObject gameObject = GameObject.Find("Game Music");
-		gameObject.audio.clip = NewMusic;
-		gameObject.audio.Play();
+		GameObject gameMusic = GameObject.Find("Game Music");
+		gameMusic.audio.clip = NewMusic;
+		gameMusic.audio.Play();
 	}
 
 	public void Main()

@@ -24,7 +24,7 @@ public class SmoothFollow : MonoBehaviour
 
 	public void LateUpdate()
 	{
-		if (!(bool)target)
+		if (!target)
 		{
 			return;
 		}

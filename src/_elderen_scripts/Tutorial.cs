@@ -82,16 +82,15 @@ public class Tutorial : MonoBehaviour
 	public void buttonPushed(string theButtonName)
 	{
 		buttonPushProcessed = false;
-		string buttonName = theButtonName;
-		if (buttonName != null)
+		if (theButtonName != null)
 		{
-			if (!(buttonName == "Rules"))
+			if (!(theButtonName == "Rules"))
 			{
-				if (!(buttonName == "Menu"))
+				if (!(theButtonName == "Menu"))
 				{
-					if (!(buttonName == "Next"))
+					if (!(theButtonName == "Next"))
 					{
-						if (buttonName == "Back")
+						if (theButtonName == "Back")
 						{
 							StartCoroutine(swapTextures(navBackArrow, navBackArrowPressed));
 							currentPage--;

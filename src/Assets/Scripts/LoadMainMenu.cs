@@ -11,7 +11,6 @@ public class LoadMainMenu : MonoBehaviour
         Debug.Log("About to additively load Main Menu");
         useGUILayout = false;
         var screenWidth = Screen.width;
-        var h = Screen.height;
 
         if (Application.platform == RuntimePlatform.Android) {
             Application.LoadLevel("Menu_Android_Main");

@@ -21,7 +21,7 @@ public class Loading : MonoBehaviour
     {
         randNum = Random.Range(1, 6);
 
-        if (GamePlay.theGameType == 2 && loadingLevel != "MainMenu")
+        if (GamePlay.theGameType == GamePlay.gmNetworkNormal && loadingLevel != "MainMenu")
             GameCenterBinding.DismissModalView();
 
         if (MainMenu.screenWidth == 1024)
