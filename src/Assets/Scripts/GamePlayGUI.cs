@@ -176,22 +176,22 @@ public class GamePlayGUI : MonoBehaviour
 				break;
 			}
 		}
-		Ball gun = null;
+		Ball ball = null;
 		if (Balls.allBalls.Length >= 1) {
-			gun = Balls.allBalls[0];
-			player1Label.text = getPlayerName(0, false) + ": " + (16-gun.currentWicketIndex); 
+			ball = Balls.allBalls[0];
+			player1Label.text = getPlayerName(0, false) + ": " + (16-ball.currentWicketIndex); 
 		}
 		if (Balls.allBalls.Length >= 2) {
-			gun = Balls.allBalls[1];
-			player2Label.text = getPlayerName(1, false) + ": " + (16-gun.currentWicketIndex); 
+			ball = Balls.allBalls[1];
+			player2Label.text = getPlayerName(1, false) + ": " + (16-ball.currentWicketIndex); 
 		}
 		if (Balls.allBalls.Length >= 3) {
-			gun = Balls.allBalls[2];
-			player3Label.text = getPlayerName(2, false)  + ": " + (16-gun.currentWicketIndex); 
+			ball = Balls.allBalls[2];
+			player3Label.text = getPlayerName(2, false)  + ": " + (16-ball.currentWicketIndex); 
 		}
 		if (Balls.allBalls.Length >= 4) {
-			gun = Balls.allBalls[3];
-			player4Label.text = getPlayerName(3, false)  + ": "  + (16-gun.currentWicketIndex); 
+			ball = Balls.allBalls[3];
+			player4Label.text = getPlayerName(3, false)  + ": "  + (16-ball.currentWicketIndex); 
 		}
 		
 		if (GamePlay.myTurn == false)
@@ -881,90 +881,78 @@ public class GamePlayGUI : MonoBehaviour
 		if (MainMenu.yellowOn == false)
 		{
 			offset++;
-			int point = 2;
 			Vector3 temp = yellowBall.transform.position;
-			temp.x = point;
+			temp.x = 2;
 			yellowBall.transform.position = temp;
 		}
 		if (MainMenu.redOn == false)
 		{
 			offset++;
-			int point = 2;
 			Vector3 temp = redBall.transform.position;
-			temp.x = point;
+			temp.x = 2;
 			redBall.transform.position = temp;
 		}
 		if (MainMenu.blueOn == false)
 		{
 			offset++;
-			int point = 2;
 			Vector3 temp = blueBall.transform.position;
-			temp.x = point;
+			temp.x = 2;
 			blueBall.transform.position = temp;
 		}
 		if (MainMenu.blackOn == false)
 		{
 			offset++;
-			int point = 2;
 			Vector3 temp = blackBall.transform.position;
-			temp.x = point;
+			temp.x = 2;
 			blackBall.transform.position = temp;
 		}
 		
 		if (offset > 1)
 		{
-			int point = 2;
 			Vector3 temp = player3Label.transform.position;
-			temp.x = point;
+			temp.x = 2;
 			player3Label.transform.position = temp;
 			
-			int point2 = 2;
 			Vector3 temp2 = player4Label.transform.position;
-			temp2.x = point2;
+			temp2.x = 2;
 			player4Label.transform.position = temp2;
 		} else if (offset > 0)
 		{
-			int point2 = 2;
 			Vector3 temp2 = player4Label.transform.position;
-			temp2.x = point2;
+			temp2.x = 2;
 			player4Label.transform.position = temp2;
 		}
 		
 			if ((MainMenu.blueOn == false) && (MainMenu.redOn == true))
 			{
-				float point = slot1;
 				Vector3 temp = redBall.transform.position;
-				temp.x = point;
+				temp.x = slot1;
 				redBall.transform.position = temp;
 			}
 			if ((MainMenu.blackOn == true) && ((MainMenu.blueOn == false) && (MainMenu.redOn == false)))
 			{
-				float point = slot1;
 				Vector3 temp = blackBall.transform.position;
-				temp.x = point;
+				temp.x = slot1;
 				blackBall.transform.position = temp;
 			} else if (MainMenu.blackOn == true)
 			{
 				if (((MainMenu.blueOn == true) && (MainMenu.redOn == false)) || 
 				    ((MainMenu.blueOn == false) && (MainMenu.redOn == true)))
 				{
-					float point = slot2;
 					Vector3 temp = blackBall.transform.position;
-					temp.x = point;
+					temp.x = slot2;
 					blackBall.transform.position = temp;
 				}
 			}
 			if ((offset > 1) && (MainMenu.yellowOn == true))
 			{
-				float point = slot2;
 				Vector3 temp = yellowBall.transform.position;
-				temp.x = point;
+				temp.x = slot2;
 				yellowBall.transform.position = temp;
 			} else if ((offset > 0) && (MainMenu.yellowOn == true))
 			{
-				float point = slot3;
 				Vector3 temp = yellowBall.transform.position;
-				temp.x = point;
+				temp.x = slot3;
 				yellowBall.transform.position = temp;
 			}
 		print ("END: adjustBallLayout");
@@ -980,34 +968,30 @@ public class GamePlayGUI : MonoBehaviour
 		{
 			case 0:
 			{
-				float point = slot1 + offset;
 				Vector3 temp = playerUnderline.transform.position;
-				temp.x = point;
+				temp.x = slot1 + offset;
 				playerUnderline.transform.position = temp;
 				break;
 			}
 			case 1:
 			{
 				
-				float point = slot2 + offset;
 				Vector3 temp = playerUnderline.transform.position;
-				temp.x = point;
+				temp.x = slot2 + offset;
 				playerUnderline.transform.position = temp;
 				break;
 			}
 			case 2:
 			{
-				float point = slot3 + offset;
 				Vector3 temp = playerUnderline.transform.position;
-				temp.x = point;
+				temp.x = slot3 + offset;
 				playerUnderline.transform.position = temp;
 				break;
 			}
 			case 3:
 			{
-				float point = slot4 + offset;
 				Vector3 temp = playerUnderline.transform.position;
-				temp.x = point;
+				temp.x = slot4 + offset;
 				playerUnderline.transform.position = temp;
 				break;
 			}
