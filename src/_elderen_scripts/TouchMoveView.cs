@@ -62,7 +62,7 @@ public class TouchMoveView : MonoBehaviour
 	public void OnGUI()
 	{
 		useGUILayout = false;
-		if ((bool)gamePlayScript)
+		if (gamePlayScript)
 		{
 			if (gamePlayScript.shootingMode && !GamePlayGUI.isPaused)
 			{
@@ -115,7 +115,7 @@ public class TouchMoveView : MonoBehaviour
 			Debug.Log("gamePlayScript is NIL");
 			gamePlayScript = GamePlay.gmPlayScript;
 		}
-		if ((bool)gamePlayScript)
+		if (gamePlayScript)
 		{
 			handleGamePlayTouch();
 		}
@@ -127,7 +127,7 @@ public class TouchMoveView : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)gamePlayScript.currentTarget && gamePlayScript.shootingMode)
+		if (gamePlayScript.currentTarget && gamePlayScript.shootingMode)
 		{
 			float camAngle = gamePlayScript.camController.transform.eulerAngles.y;
 			float ballX = gamePlayScript.currentBall.transform.position.x;
